@@ -23,10 +23,9 @@ public class CarSelection : MonoBehaviour
             car.transform.SetParent(GameObject.Find("CharacterList").transform);
             characterList.Add(car);
             car.SetActive(false);
-            // This runs on every pass, so the car at count is switched on once the list reaches
-            // it.
-            characterList[count].SetActive(true);
         }
+        // Once every car is loaded, the car at count is the one shown.
+        characterList[count].SetActive(true);
     }
 
     void Update()
@@ -83,6 +82,13 @@ public class CarSelection : MonoBehaviour
         }
 
         characterList[count].SetActive(true);
+    }
+
+    public void SelectBtn()
+    {
+        // GamePlay reads the chosen car from key "v".
+        PlayerPrefs.SetInt("v", count);
+        SceneManager.LoadScene("LevelSelection");
     }
 
 }

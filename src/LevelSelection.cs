@@ -40,8 +40,8 @@ public class LevelSelection : MonoBehaviour
 
 				unlockedLevels = PlayerPrefs.GetInt ("UnlockedLevels");
 
-				// Locks must hold at least unlockedLevels entries, or the index goes out of range.
-				for (int i = 0; i < unlockedLevels; i++) {
+				// Hides the locks of unlocked levels; UnlockedLevels passes Locks.Length after the last level.
+				for (int i = 0; i < Locks.Length; i++) {
 						if (i < unlockedLevels) {
 								
 								Locks [i].SetActive (false);

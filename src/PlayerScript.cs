@@ -1,5 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
+using UnityStandardAssets.Utility;
 
 /// <summary>
 /// Tracks damage with the fill of an Image and reacts to level triggers; the damage value resets
@@ -35,8 +36,8 @@ public class PlayerScript : MonoBehaviour
         }
 
 		// Checked on every collision, so once the bar reaches zero the next contact of any kind
-		// ends the run again.
-		if (img.GetComponent<Image> ().fillAmount <= 0) {
+		// ends the run again. Five float steps of 0.2 leave about 3e-8, so just above zero is empty.
+		if (img.GetComponent<Image> ().fillAmount <= 0.001f) {
 			Camera.main.GetComponent<GamePlay> ().FuelNoButton ();
 
 		}
