@@ -18,7 +18,14 @@ public static class Program
         while ((line = Console.ReadLine()) != null)
         {
             if (Console.IsInputRedirected) Console.WriteLine("> " + line);
-            Run(line);
+            try
+            {
+                Run(line);
+            }
+            catch (FormatException e)
+            {
+                Console.WriteLine(e.Message);
+            }
         }
     }
 
@@ -44,12 +51,9 @@ public static class Program
                 Click(arg, words.Skip(2).Select(int.Parse).Cast<object>().ToArray());
                 break;
             case "hit":
-                Engine.Send(GameObject.FindWithTag("Player"), "OnCollisionEnter", new Collision(GameObject.FindWithTag(arg)));
-                break;
             case "enter":
             case "exit":
-                var trigger = GameObject.FindWithTag(arg).GetComponent<Collider>();
-                Engine.Send(GameObject.FindWithTag("Player"), words[0] == "enter" ? "OnTriggerEnter" : "OnTriggerExit", trigger);
+                Touch(words[0], arg);
                 break;
             case "show":
                 Show();
@@ -80,6 +84,20 @@ public static class Program
         {
             Console.WriteLine($"exception in {script.GetType().Name}.{method}: {e.InnerException}");
         }
+    }
+
+    /// <summary>The car (tagged Player) runs into, or drives into or out of, the object tagged TAG.</summary>
+    static void Touch(string how, string tag)
+    {
+        var car = GameObject.FindWithTag("Player");
+        var other = GameObject.FindWithTag(tag);
+        if (car == null || other == null)
+        {
+            Console.WriteLine("no active car or object tagged " + tag);
+            return;
+        }
+        if (how == "hit") Engine.Send(car, "OnCollisionEnter", new Collision(other));
+        else Engine.Send(car, how == "enter" ? "OnTriggerEnter" : "OnTriggerExit", other.GetComponent<Collider>());
     }
 
     static void Show()
