@@ -125,11 +125,6 @@ namespace UnityEngine
                 g.transform.SetParent(null);
                 Kill(g);
             }
-            else if (obj is Component c)
-            {
-                c.destroyed = true;
-                c.gameObject.components.Remove(c);
-            }
         }
 
         static void Kill(GameObject g)

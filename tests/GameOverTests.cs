@@ -69,14 +69,6 @@ public class GameOverTests : GameTest
     }
 
     [Fact]
-    public void CarStandTurnsAFifthOfADegreeEachFrame()
-    {
-        Open("VehicleSelection");
-        Run("wait 0.98");
-        Assert.Equal(10, Get("CarStand").transform.eulerAngles.y, 1);
-    }
-
-    [Fact]
     public void TimedActionsRunAfterTheirDelays()
     {
         Open("MainMenu");

@@ -20,16 +20,18 @@ public abstract class GameTest
 
     protected string Output => output.ToString();
 
-    protected static void Run(params string[] commands)
+    /// <summary>Typed commands; no script may throw on the way.</summary>
+    protected void Run(params string[] commands)
     {
         foreach (var command in commands) Program.Run(command);
+        Assert.DoesNotContain("exception", Output);
     }
 
     /// <summary>An object of the open scene by name, active or not.</summary>
     protected static GameObject Get(string name) => Engine.Objects.First(g => g.name == name);
 
     /// <summary>Opens a scene as the one before it would, after setting the keys that it reads.</summary>
-    protected static void Open(string scene, params (string key, object value)[] prefs)
+    protected void Open(string scene, params (string key, object value)[] prefs)
     {
         foreach (var (key, value) in prefs)
         {
@@ -41,7 +43,7 @@ public abstract class GameTest
     }
 
     /// <summary>A level after its objective screen is closed.</summary>
-    protected static void Play(int vehicle = 1, int level = 0)
+    protected void Play(int vehicle = 1, int level = 0)
     {
         Open("GamePlay", ("v", vehicle), ("Levels", level));
         Run("click Ok", "wait 0.02");

@@ -87,6 +87,14 @@ public class MenuTests : GameTest
     }
 
     [Fact]
+    public void CarStandTurnsAFifthOfADegreeEachFrame()
+    {
+        Open("VehicleSelection");
+        Run("wait 0.98");
+        Assert.Equal(10, Get("CarStand").transform.eulerAngles.y, 1);
+    }
+
+    [Fact]
     public void LevelSelectionEnablesUnlockedLevelsAndOpensTheChosenOne()
     {
         Open("LevelSelection", ("UnlockedLevels", 2));
@@ -111,7 +119,6 @@ public class MenuTests : GameTest
     public void LevelSelectionAfterTheLastLevelHidesEveryLock()
     {
         Open("LevelSelection", ("UnlockedLevels", 11));
-        Assert.DoesNotContain("exception", Output);
         for (int i = 1; i <= StaticVariables.MaxLevels; i++)
         {
             Assert.False(Get("Lock" + i).activeSelf);
