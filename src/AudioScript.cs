@@ -26,19 +26,19 @@ public class AudioScript : MonoBehaviour
 	public void LevelsuccessSound()
 	{
 		// PlayOneShot lets clips overlap on the one source instead of cutting each other off.
-		audioPlay.GetComponent<AudioSource>().PlayOneShot (SuccessClip);
+		audioPlay.PlayOneShot (SuccessClip);
 	}
 	public void LevelFailSound()
 	{
-		audioPlay.GetComponent<AudioSource>().PlayOneShot (FailClip);
+		audioPlay.PlayOneShot (FailClip);
 	}
 	public void ButtonSound(){
-		audioPlay.GetComponent<AudioSource> ().PlayOneShot (BtnClip);
+		audioPlay.PlayOneShot (BtnClip);
 	}
 	public void gearSound(){
-		audioPlay.GetComponent<AudioSource> ().PlayOneShot (gear);
+		audioPlay.PlayOneShot (gear);
 	}
 	public void HornSound(){
-		audioPlay.GetComponent<AudioSource> ().PlayOneShot (hrnClip);
+		audioPlay.PlayOneShot (hrnClip);
 	}
 }

@@ -67,7 +67,7 @@ public class GamePlay : MonoBehaviour
                 vehicles[2].SetActive(false);
                 vehicles[3].SetActive(false);
                 vehicles[4].SetActive(false);
-                        Vehicle=vehicles[0].gameObject;
+                        Vehicle=vehicles[0];
                 }
                 if(PlayerPrefs.GetInt("v")==1){
                         print(PlayerPrefs.GetInt("Vehicle2"));
@@ -76,7 +76,7 @@ public class GamePlay : MonoBehaviour
                 vehicles[2].SetActive(false);
                 vehicles[3].SetActive(false);
                 vehicles[4].SetActive(false);
-                        Vehicle=vehicles[1].gameObject;
+                        Vehicle=vehicles[1];
                 }
                 if(PlayerPrefs.GetInt("v")==2){
                 vehicles[0].SetActive(false);
@@ -84,7 +84,7 @@ public class GamePlay : MonoBehaviour
                 vehicles[2].SetActive(true);
                 vehicles[3].SetActive(false);
                 vehicles[4].SetActive(false);
-                        Vehicle=vehicles[2].gameObject;
+                        Vehicle=vehicles[2];
                 }
                 if(PlayerPrefs.GetInt("v")==3){
                 vehicles[0].SetActive(false);
@@ -92,7 +92,7 @@ public class GamePlay : MonoBehaviour
                 vehicles[2].SetActive(false);
                 vehicles[3].SetActive(true);
                 vehicles[4].SetActive(false);
-                        Vehicle=vehicles[3].gameObject;
+                        Vehicle=vehicles[3];
                 }
                 if (PlayerPrefs.GetInt("Vehicle") == 5) {
                         vehicles [0].SetActive (false);
@@ -100,7 +100,7 @@ public class GamePlay : MonoBehaviour
                         vehicles [2].SetActive (false);
                         vehicles [3].SetActive (false);
                         vehicles [4].SetActive (true);
-                        Vehicle = vehicles [4].gameObject;
+                        Vehicle = vehicles [4];
                 }
                 tractorCam = GameObject.FindWithTag("OtherCamera");
 
@@ -123,7 +123,7 @@ public class GamePlay : MonoBehaviour
 
                 ObjectiveScreen.SetActive(true);
                 earning = 500;
-                TotalEarnig.text = " $ "+PlayerPrefs.GetInt ("TotalEarning")+"";
+                TotalEarnig.text = " $ "+PlayerPrefs.GetInt ("TotalEarning");
 
                 // Restores normal time in case the previous scene left the game paused.
                 Time.timeScale = 1;
@@ -155,8 +155,7 @@ public class GamePlay : MonoBehaviour
                                 Time.timeScale = 0;
                 }
                 // Shows minutes and seconds, e.g. 125.7 seconds becomes "02:05".
-                string Timer = ToHourseMinutesSeconds(targetTime);
-				TimeText.text = Timer.ToString();
+                TimeText.text = ToHourseMinutesSeconds(targetTime);
                 if (targetTime <= 0)
                 {
 						targetTime = 0;
@@ -171,7 +170,7 @@ public class GamePlay : MonoBehaviour
         /// </summary>
         public void SuccessFun() {
             PlayerPrefs.SetInt("Earning",earning);
-                PlayerPrefs.SetInt("Time",((int)targetTime));
+                PlayerPrefs.SetInt("Time",(int)targetTime);
                 PlayerPrefs.SetString("GameOver","LevelComplete");
 		Application.LoadLevel("GameOver");
         }
@@ -365,21 +364,21 @@ public class GamePlay : MonoBehaviour
                 if (value < 10)
                         return "0" + value.ToString();
                 else
-                        return string.Empty + value.ToString();
+                        return value.ToString();
         }
         /// <summary>
         /// tractorCam is looked up by tag each frame and stays null if no object carries the tag
         /// "OtherCamera".
         /// </summary>
         public void TractorCamera(){
-      mainCamera.GetComponent<Camera> ().GetComponent<Camera> ().enabled = false;
-                tractorCam.GetComponent<Camera>().GetComponent<Camera>().enabled = true;
+      mainCamera.GetComponent<Camera> ().enabled = false;
+                tractorCam.GetComponent<Camera>().enabled = true;
 			mainCameraBtn.SetActive (true);
 			TractorCameraBtn.SetActive (false);
         }
         public void BasicCamera(){
-				mainCamera.GetComponent<Camera>().GetComponent<Camera>().enabled=true;
-                tractorCam.GetComponent<Camera>().GetComponent<Camera>().enabled=false;
+				mainCamera.GetComponent<Camera>().enabled=true;
+                tractorCam.GetComponent<Camera>().enabled=false;
 				mainCameraBtn.SetActive (false);
 				TractorCameraBtn.SetActive (true);
         }

@@ -12,7 +12,7 @@ public class PlayerScript : MonoBehaviour
 	public GameObject Levels;
     void Start()
     {
-        img.GetComponent<Image>().fillAmount = 1.0f;
+        img.fillAmount = 1.0f;
 		Levels=GameObject.FindWithTag("LevelParking");
 
     }
@@ -32,12 +32,12 @@ public class PlayerScript : MonoBehaviour
         if (col.gameObject.tag == "Obstacle" || col.gameObject.tag == "TrafficCar")
         {
             // Each hit removes 0.2, so five hits empty the bar from 1.0.
-            img.GetComponent<Image>().fillAmount -= 0.2f;
+            img.fillAmount -= 0.2f;
         }
 
 		// Checked on every collision, so once the bar reaches zero the next contact of any kind
 		// ends the run again. Five float steps of 0.2 leave about 3e-8, so just above zero is empty.
-		if (img.GetComponent<Image> ().fillAmount <= 0.001f) {
+		if (img.fillAmount <= 0.001f) {
 			Camera.main.GetComponent<GamePlay> ().FuelNoButton ();
 
 		}
