@@ -155,7 +155,7 @@ public class GamePlay : MonoBehaviour
                                 Time.timeScale = 0;
                 }
                 // Shows minutes and seconds, e.g. 125.7 seconds becomes "02:05".
-                TimeText.text = ToHourseMinutesSeconds(targetTime);
+                TimeText.text = ToMinutesSecondsClock(targetTime);
                 if (targetTime <= 0)
                 {
 						targetTime = 0;
@@ -332,13 +332,13 @@ public class GamePlay : MonoBehaviour
 
         }
         /// <summary>
-        /// Despite the name there is no hour field: 3725 seconds gives "62:05".
+        /// Minutes are not capped at 60: 3725 seconds gives "62:05".
         /// </summary>
-        private string ToHourseMinutesSeconds(float seconds)
+        private string ToMinutesSecondsClock(float seconds)
         {
                 var secs = seconds % 60;
-                int hours = (int)seconds / 60;
-                return ToDualDigit(hours) + ":" + ToDualDigit((int)secs);
+                int minutes = (int)seconds / 60;
+                return ToDualDigit(minutes) + ":" + ToDualDigit((int)secs);
         }
         /// <summary>
         /// Returns minutes only when the seconds are zero, e.g. 120 gives "02Minutes" and 125 gives
@@ -348,12 +348,12 @@ public class GamePlay : MonoBehaviour
         {
 
                 var secs = seconds % 60;
-                int hours = (int)seconds / 60;
+                int minutes = (int)seconds / 60;
 
                 if (ToDualDigit((int)secs) != "00")
-                        return ToDualDigit(hours) + "Min, " + ToDualDigit((int)secs) + "Sec";
+                        return ToDualDigit(minutes) + "Min, " + ToDualDigit((int)secs) + "Sec";
                 else
-                        return ToDualDigit(hours) + "Minutes";
+                        return ToDualDigit(minutes) + "Minutes";
         }
 
         /// <summary>

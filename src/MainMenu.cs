@@ -30,9 +30,9 @@ public class MainMenu : MonoBehaviour
 				AudioScript.Instance.ButtonSound ();
 
 			// Delays the scene change for 1.5 seconds, presumably to let the button sound play.
-			Invoke ("waut",1.5f);
+			Invoke ("LoadVehicleSelection",1.5f);
         }
-	void waut(){
+	void LoadVehicleSelection(){
 		
 		Application.LoadLevel ("VehicleSelection");
 	}
