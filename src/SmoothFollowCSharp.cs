@@ -3,6 +3,7 @@ using UnityEngine;
 
 
 
+[AddComponentMenu("Camera-Control/Smooth Follow")]
 public class SmoothFollowCSharp : MonoBehaviour
 
 {
@@ -35,8 +36,6 @@ public class SmoothFollowCSharp : MonoBehaviour
 	/// Follows behind the target at a fixed distance, easing height and yaw toward the target each
 	/// frame.
 	/// </summary>
-	[AddComponentMenu("Camera-Control/Smooth Follow")]
-
 	void  LateUpdate (){
 
 	
